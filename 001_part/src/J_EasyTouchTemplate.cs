@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no fields or methods; attaching it changes no behaviour.
+/// </summary>
+public class J_EasyTouchTemplate : MonoBehaviour {
+}
