@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial class SM_destroyThisTimed : MonoBehaviour {
+	public float destroyTime;
 	
 	public SM_destroyThisTimed() {
 		destroyTime = 5;

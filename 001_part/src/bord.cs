@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class bord : MonoBehaviour {
+	public int type;
+	public Camera cam;
 
 	// Use this for initialization
 	public void Start () {

@@ -12,4 +12,6 @@ public enum AD_POS {
     /// Game moments start at 100, clear of the screen spots.
     /// </summary>
     GAME_START=100,GAME_PAUSE=101,GAME_PASSLEVEL=102,GAME_CUSTOM=103,GAME_EXIT =104,
+
+    UI_POP_PURCHASECOMPLETECLOSE=200,
 }

@@ -91,7 +91,7 @@ public class GameManager : MonoBehaviour {
 			light.transform.parent= lightPoint;
 			light.transform.localPosition = Vector3.zero;
 			
-			TaltetixFacade.Instance.ShowAd(AD_MODE.INTERSTITIAL,AD_POS.BOTTOM);
+			TaltetixFacade.Instance.ShowAd(AD_MODE.INTERSTITIAL,AD_POS.MIDDLE_BOTTOM);
 			cur_Level ++;
 			PlayerPrefs.SetInt("Level",cur_Level);
 			// Experience restarts at zero in storage; SetAtrributes below reloads cur_Exp from
@@ -109,7 +109,7 @@ public class GameManager : MonoBehaviour {
 			// fade over the following frames.
 			restart = true;  //执行reborn
 
-			TaltetixFacade.Instance.ShowAd(AD_MODE.INTERSTITIAL,AD_POS.BOTTOM);
+			TaltetixFacade.Instance.ShowAd(AD_MODE.INTERSTITIAL,AD_POS.MIDDLE_BOTTOM);
 			joyStick.SetActive(false);
 			mapCam.SetActive(false);
 			deathMask.SetActive(true);//遮罩
@@ -390,7 +390,7 @@ public class GameManager : MonoBehaviour {
 		// pausing it.
 		if(Time.timeScale == 1){
 			GameObject.Find("UI Root/Pause").GetComponent<UISprite>().spriteName= "38";
-			TaltetixFacade.Instance.ShowAd(AD_MODE.INTERSTITIAL,AD_POS.CENTER);
+			TaltetixFacade.Instance.ShowAd(AD_MODE.INTERSTITIAL,AD_POS.MIDDLE_MIDDLE);
 			Time.timeScale = 0;
 		}
 		else{
