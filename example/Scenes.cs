@@ -157,7 +157,7 @@ public static class Scenes
 		addScript(animal);
 		animal.AddComponent<Animation>();
 		GameObject corpse = new GameObject(kind) { tag = "DeadBody" };
-		Box(corpse, 14, true);
+		Box(corpse, 20, true);
 		var life = animal.AddComponent<AnimalStatus>();
 		life.hp = hp;
 		life.deadbody = new[] { Engine.Prefab(corpse) };
