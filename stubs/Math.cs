@@ -21,7 +21,6 @@ namespace UnityEngine
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 
 		public float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
 		public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
@@ -123,7 +122,6 @@ namespace UnityEngine
 
 		/// <summary>An int from min up to, not including, max.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 
 	/// <summary>A bit mask over GameObject.layer.</summary>

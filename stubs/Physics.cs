@@ -29,7 +29,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -63,7 +62,7 @@ namespace UnityEngine
 					far = System.Math.Min(far, System.Math.Max(t1, t2));
 				}
 				if (near <= far)
-					hitInfo = new RaycastHit { collider = box, distance = near, point = origin + dir * near };
+					hitInfo = new RaycastHit { collider = box, distance = near };
 			}
 			return !(hitInfo.collider is null);
 		}

@@ -372,8 +372,8 @@ public class JobTests : Session
 		Start();
 		float x = 8f * MathF.Tan(MathF.PI / 6f) * 800f / 480f, y = 80f - 8f * MathF.Tan(MathF.PI / 6f);
 		Vector3 left = GameObject.Find("BorderLeft").transform.position, right = GameObject.Find("BorderRight").transform.position;
-		Assert.Equal((393f - x, y, 391f), (left.x, left.y, left.z), new Near());
-		Assert.Equal((393f + x, y, 391f), (right.x, right.y, right.z), new Near());
+		Assert.True(Vector3.Distance(left, new Vector3(393f - x, y, 391f)) < 0.01f);
+		Assert.True(Vector3.Distance(right, new Vector3(393f + x, y, 391f)) < 0.01f);
 	}
 
 	[Fact]
@@ -383,15 +383,5 @@ public class JobTests : Session
 		GameObject water = GameObject.Find("Water");
 		Assert.Equal(30000, water.GetComponent<Renderer>().sharedMaterial.renderQueue);
 		Assert.False(water.GetComponent<lalal>().enabled);
-	}
-
-	class Near : System.Collections.Generic.IEqualityComparer<(float, float, float)>
-	{
-		public bool Equals((float, float, float) a, (float, float, float) b)
-		{
-			return Math.Abs(a.Item1 - b.Item1) < 0.01f && Math.Abs(a.Item2 - b.Item2) < 0.01f && Math.Abs(a.Item3 - b.Item3) < 0.01f;
-		}
-
-		public int GetHashCode((float, float, float) v) { return 0; }
 	}
 }
