@@ -102,7 +102,7 @@ public static class Host
 			if (button == "Eat" && how != "press")
 				player.Eat_DeadRelease();
 		}
-		catch (Exception e) when (!(e is FormatException))
+		catch (Exception e)
 		{
 			output.WriteLine(e.GetType().Name + ": " + e.Message);
 		}

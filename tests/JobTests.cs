@@ -8,7 +8,6 @@ public class JobTests : Session
 	[Fact]
 	public void LoadingScreenClimbsAPercentAFrameThenOpensTheGame()
 	{
-		PlayerPrefs.path = PlayerPrefs.path;
 		Engine.Start(Scenes.Loading, Scenes.Game);
 		for (int percent = 1; percent <= 100; percent++)
 		{
