@@ -112,6 +112,7 @@ public class JobTests : Session
 		Assert.Equal(6, chicken.hp);
 		Do("frames 65");
 		Assert.False(chicken);
+		Assert.DoesNotContain("Exception", Screen.ToString());
 	}
 
 	[Fact]
@@ -159,6 +160,8 @@ public class JobTests : Session
 		Assert.False(Answers("Drink"));
 		Do("frames 200");
 		Assert.Equal(thirst + 0.15f, Bar("AtrriPlane/Thirsty/Slider_Thirsty"), 3);
+		Do("tap SpeedCtrl_Btn", "tap Drink", "frames 200");
+		Assert.Equal(thirst + 0.3f, Bar("AtrriPlane/Thirsty/Slider_Thirsty"), 3);
 	}
 
 	[Fact]
@@ -200,6 +203,8 @@ public class JobTests : Session
 		Start();
 		Vector3 start = GameObject.Find(animal).transform.position;
 		Do("frames 30");
+		Assert.Equal(start, GameObject.Find(animal).transform.position);
+		Do("frames 170");
 		Assert.NotEqual(start, GameObject.Find(animal).transform.position);
 		Do("tap SpeedCtrl_Btn");
 		WalkTo(animal, 25f);
@@ -225,6 +230,8 @@ public class JobTests : Session
 		Until(() => Bar("AtrriPlane/Thirsty/Slider_Thirsty") == 0f, 16000);
 		Assert.Equal(0f, Bar("AtrriPlane/Hungry/Slider_Hungry"));
 		Assert.Equal(130 / 150f, Bar("AtrriPlane/Life/Slider_Life"), 4);
+		Do("frames 480");
+		Assert.InRange(GameManager.instance.cur_Life, 110f, 130f);
 	}
 
 	[Fact]

@@ -75,17 +75,18 @@ public class RuleTests : Session
 		Assert.Equal((1, 1), (PlayerPrefs.GetInt("StagsCount"), PlayerPrefs.GetInt("AniamlsCount")));
 	}
 
-	[Fact]
-	public void EnemyBacksOffWhenThePlayerComesTooClose()
+	[Theory]
+	[InlineData("ChickenEnemy", "run")]
+	[InlineData("RabbitEnemy", "hop")]
+	public void EnemyBacksOffWhenThePlayerComesTooClose(string animal, string clip)
 	{
 		Start();
 		Do("tap SpeedCtrl_Btn");
-		WalkTo("ChickenEnemy", 4f);
-		Vector3 before = GameObject.Find("ChickenEnemy").transform.position;
+		WalkTo(animal, 4f);
+		float before = Vector3.Distance(GameObject.Find(animal).transform.position, Player.position);
 		Do("frames 60");
-		Vector3 after = GameObject.Find("ChickenEnemy").transform.position;
-		Assert.True(Playing("ChickenEnemy", "run"));
-		Assert.True(after.x < before.x && after.z < before.z);
+		Assert.True(Playing(animal, clip));
+		Assert.True(Vector3.Distance(GameObject.Find(animal).transform.position, Player.position) > before);
 	}
 
 	[Fact]
@@ -98,10 +99,11 @@ public class RuleTests : Session
 		Until(() => GameManager.instance.cur_Life < full, 400);
 		Do("stick 1 0", "frames 60", "stick 0 1");
 		Until(() => Vector3.Distance(GameObject.Find("ChickenEnemy").transform.position, Player.position) > 30f, 300);
-		float life = GameManager.instance.cur_Life;
+		float life = GameManager.instance.cur_Life, thirst = Bar("AtrriPlane/Thirsty/Slider_Thirsty");
 		Assert.True(life < full);
 		Do("frames 60", "stick 0 0", "frames 340");
 		Assert.Equal(life, GameManager.instance.cur_Life);
+		Assert.True(Bar("AtrriPlane/Thirsty/Slider_Thirsty") < thirst);
 		Do("frames 90");
 		Assert.True(GameManager.instance.cur_Life > life);
 	}
@@ -114,5 +116,35 @@ public class RuleTests : Session
 		Assert.NotNull(Ui("Drink"));
 		Do("stick 0 -1", "frames 150", "stick 0 0", "frames 1");
 		Assert.Null(Ui("Drink"));
+	}
+
+	[Fact]
+	public void EatingTakesTheCarcassAndNotTheMateBesideIt()
+	{
+		Start(("Level", 24));
+		Do("tap SpeedCtrl_Btn");
+		WalkTo("HippoEnemy", 25f);
+		WalkTo("PetLover", 2f);
+		Do("frames 60");
+		Hunt("HippoEnemy");
+		WalkTo("Hippo(Clone)", 3f);
+		Assert.Null(Ui("FindLover"));
+		Do("press Eat", "frames 101");
+		Assert.Null(GameObject.Find("Hippo(Clone)"));
+		Assert.NotNull(GameObject.Find("PetLover"));
+	}
+
+	[Fact]
+	public void APetRunsAfterPreyThatGetsOutOfReach()
+	{
+		Start(("findlover", 1), ("Level", 24));
+		Do("tap SpeedCtrl_Btn");
+		WalkTo("CrocoEnemy", 9f);
+		Until(() => Vector3.Distance(GameObject.Find("PetLover").transform.position, Player.position) < 10f, 600);
+		Do("tap SpeedCtrl_Btn", "tap Bite_Btn", "frames 100", "stick 0 1", "frames 90", "stick 0 0");
+		AnimalStatus croco = GameObject.Find("CrocoEnemy").GetComponent<AnimalStatus>();
+		int hp = croco.hp;
+		Do("frames 100");
+		Assert.True(croco.hp < hp);
 	}
 }

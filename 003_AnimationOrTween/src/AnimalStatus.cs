@@ -144,8 +144,13 @@ public class AnimalStatus : MonoBehaviour
 				lastTime = Time.time;
 				venonDuration -= 1f;
 				ApplyDamage((int)(GameManager.instance.p_Damage * 2f), 0);
-				// Poison ticks always use corpse index 0 if they kill.
-				GameObject.Find("UI Root/EnemyLife").GetComponentInChildren<UISlider>().value = (float)hp / (float)base.transform.GetComponent<EnemyStaLife>().life;
+				// Poison ticks always use corpse index 0 if they kill. A death hides the enemy bar,
+				// and a hidden bar cannot be found, so it is then left alone.
+				EnemyLife = GameObject.Find("UI Root/EnemyLife");
+				if ((bool)EnemyLife)
+				{
+					EnemyLife.GetComponentInChildren<UISlider>().value = (float)hp / (float)base.transform.GetComponent<EnemyStaLife>().life;
+				}
 			}
 			if (venonDuration <= 0f)
 			{

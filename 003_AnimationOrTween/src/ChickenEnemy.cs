@@ -77,7 +77,9 @@ public class ChickenEnemy : MonoBehaviour
         }
         else if (dis > TrackDis)
         {
-            SetState(WALK);
+            // An idle pause runs out its idle_cd first.
+            if (state != IDLE)
+                SetState(WALK);
             // letgo is set after landing a hit; leaving tracking range hands the life flag back
             // once.
             if (letgo)
@@ -175,9 +177,8 @@ public class ChickenEnemy : MonoBehaviour
                 }
             case RUNBACK:
                 {
-                    // Backs off diagonally toward negative x and z regardless of where the player
-                    // stands.
-                    targetPosition = new Vector3(transform.position.x - 5f, transform.position.y, transform.position.z - 5f);
+                    // Backs away from the player.
+                    targetPosition = transform.position + (transform.position - tarPosi).normalized * 5f;
                     break;
                 }
         }

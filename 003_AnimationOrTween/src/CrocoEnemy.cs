@@ -92,9 +92,12 @@ public class CrocoEnemy : MonoBehaviour
 		}
 		else if (num > TrackDis)
 		{
-			// Out of tracking range: wander, and release the life flag once if this crocodile hit
-			// the player.
-			SetState(1);
+			// Out of tracking range: wander once an idle pause is over, and release the life flag
+			// once if this crocodile hit the player.
+			if (state != 7)
+			{
+				SetState(1);
+			}
 			if (letgo)
 			{
 				GameManager.instance.SetInLifeFlag(true);
@@ -169,8 +172,8 @@ public class CrocoEnemy : MonoBehaviour
 			}
 			break;
 		case 9:
-			// Always retreats toward negative x and z, not away from the player.
-			targetPosition = new Vector3(base.transform.position.x - 5f, base.transform.position.y, base.transform.position.z - 5f);
+			// Retreats away from the player.
+			targetPosition = base.transform.position + (base.transform.position - tarPosi).normalized * 5f;
 			break;
 		}
 		targetPosition.y = base.transform.position.y;

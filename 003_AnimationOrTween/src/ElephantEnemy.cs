@@ -92,9 +92,12 @@ public class ElephantEnemy : MonoBehaviour
 		}
 		else if (num > TrackDis)
 		{
-			// Leaving tracking range resets to wandering and releases the life flag once after a
-			// hit.
-			SetState(1);
+			// Leaving tracking range resets to wandering once an idle pause is over, and releases
+			// the life flag once after a hit.
+			if (state != 7)
+			{
+				SetState(1);
+			}
 			if (letgo)
 			{
 				GameManager.instance.SetInLifeFlag(true);
@@ -170,8 +173,8 @@ public class ElephantEnemy : MonoBehaviour
 			}
 			break;
 		case 9:
-			// Backs off toward negative x and z no matter where the player is.
-			targetPosition = new Vector3(base.transform.position.x - 5f, base.transform.position.y, base.transform.position.z - 5f);
+			// Backs off away from the player.
+			targetPosition = base.transform.position + (base.transform.position - tarPosi).normalized * 5f;
 			break;
 		}
 		targetPosition.y = base.transform.position.y;

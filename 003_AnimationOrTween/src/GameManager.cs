@@ -158,19 +158,15 @@ public class GameManager : MonoBehaviour {
 			if(inLife_Flag == true){
 
 				timer_waitLife -= Time.deltaTime;
-				if(timer_waitLife > 0){ // 限定7秒后
-					// These returns end Update early, so while life is regenerating the thirst,
-					// hunger, death and back-key checks further down are skipped.
-					return;
+				if(timer_waitLife <= 0){ // 限定7秒后
+					timer_inLife -= Time.deltaTime;
+					if(timer_inLife <= 0){ // 限定时间间隔
+						// SetLife subtracts its argument, so a negative value heals. The cast
+						// truncates, so s_Life below 100 heals 0.
+						SetLife(-(int)(s_Life*0.01f));
+						timer_inLife = 0.1f; // 重置时间间隔
+					}
 				}
-				timer_inLife -= Time.deltaTime;
-				if(timer_inLife > 0){ // 限定时间间隔
-					return;
-				}
-				// SetLife subtracts its argument, so a negative value heals. The cast truncates,
-				// so s_Life below 100 heals 0.
-				SetLife(-(int)(s_Life*0.01f));
-				timer_inLife = 0.1f; // 重置时间间隔
 
 			}
 		}
@@ -185,14 +181,13 @@ public class GameManager : MonoBehaviour {
 			SetThirsty(s_Thirsty*0.01f);
 			SetHungry(s_Hungry*0.01f);
 
-		}
-
-		//life reduce
-		if(cur_Thirsty == 0){
-			SetLife(10);
-		}
-		if(cur_Hungry == 0){
-			SetLife(10);
+			//life reduce, on the same 5 s tick
+			if(cur_Thirsty == 0){
+				SetLife(10);
+			}
+			if(cur_Hungry == 0){
+				SetLife(10);
+			}
 		}
 		if(cur_Life == 0){
 			GameOver();

@@ -75,7 +75,9 @@ public class HippoEnemy : MonoBehaviour {
 		}
 		else if(f > TrackDis)
 		{
-			SetState(WALK);
+			// An idle pause runs out its idle_cd first.
+			if(state != IDLE)
+				SetState(WALK);
 			// Re-enables the player's life regeneration once the hippo has lost track of them
 			// after a bite.
 			if(letgo){
@@ -157,9 +159,8 @@ public class HippoEnemy : MonoBehaviour {
 			}
 			break;
 		case RUNBACK:
-			// Moves toward a fixed world offset of (-5, -5) and does not turn away from the
-			// player.
-			targetPosition = new Vector3(transform.position.x-5, transform.position.y, transform.position.z-5);
+			// Moves away from the player and does not turn away from them.
+			targetPosition = transform.position + (transform.position - playerPos).normalized * 5;
 			break;
 		default:
 			break;

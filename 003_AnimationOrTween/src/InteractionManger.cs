@@ -131,25 +131,30 @@ public class InteractionManger : MonoBehaviour {
 		} else if (lockAllBtns) {
 			//unLock all btn
 			for (int n=0; n<2; n++) {
-				((BoxCollider)Bite_Btns [n].GetComponent<BoxCollider> ()).enabled = true; 
+				if(CDs[n].GetComponent<UISprite>().enabled!=true){
+					((BoxCollider)Bite_Btns [n].GetComponent<BoxCollider> ()).enabled = true; 
+				}
 			}
 			lockAllBtns=false;
 		}
 		//快速移動消耗體力
 		if (joystick.speed.y==highSpeed && GameManager.instance.cur_Stamina>0) {
 				timer_deSta-=Time.deltaTime;
-				if(timer_deSta>0){return;}
-				// SetStamina is given a positive amount to spend stamina and a negative one to
-				// restore it: 1% of max per 0.1 s while fast, 2% per 0.1 s back while slow.
-				GameManager.instance.SetStamina(GameManager.instance.s_Stamina*0.01f);
-				timer_deSta=0.1f;
+				if(timer_deSta<=0){
+					// SetStamina is given a positive amount to spend stamina and a negative one to
+					// restore it: 1% of max per 0.1 s while fast, 2% per 0.1 s back while slow.
+					GameManager.instance.SetStamina(GameManager.instance.s_Stamina*0.01f);
+					timer_deSta=0.1f;
+				}
 		} else if (joystick.speed.y==lowSpeed && GameManager.instance.cur_Stamina!=GameManager.instance.s_Stamina) {
 			timer_inSta-=Time.deltaTime;
-			if(timer_inSta>0){return;}
+			if(timer_inSta<=0){
 				timer_deSta-=Time.deltaTime;
-				if(timer_deSta>0){return;}
-			GameManager.instance.SetStamina(-GameManager.instance.s_Stamina*0.02f);
-			timer_deSta=0.1f;
+				if(timer_deSta<=0){
+					GameManager.instance.SetStamina(-GameManager.instance.s_Stamina*0.02f);
+					timer_deSta=0.1f;
+				}
+			}
 		} else if (GameManager.instance.cur_Stamina==0 && joystick.speed.y==highSpeed) {
 			ChangeSpeed();
 		} else if (GameManager.instance.cur_Stamina==GameManager.instance.s_Stamina) {
@@ -162,19 +167,20 @@ public class InteractionManger : MonoBehaviour {
 			GameManager.instance.lastTime = Time.time;
 			//計時器
 			timer_waitHungry-=Time.deltaTime;
-			if(timer_waitHungry>0){return;}
-			timer_deHungry-=Time.deltaTime;
-			if(timer_deHungry>0){return;}
-
-			//飽足感降低
-			if(amount_inHungry>0){
-				GameManager.instance.SetHungry(-GameManager.instance.s_Hungry*0.015f);	//每次降低Max的0.015
-				amount_inHungry-=GameManager.instance.s_Hungry*0.015f;					//需降低的飽足度(Max*0.15)
-				timer_deHungry=0.1f;
-			}else{
-				//重置
-				amount_inHungry = GameManager.instance.s_Hungry * 0.15f;
-				eat_Flag=false;
+			if(timer_waitHungry<=0){
+				timer_deHungry-=Time.deltaTime;
+				if(timer_deHungry<=0){
+					//飽足感降低
+					if(amount_inHungry>0){
+						GameManager.instance.SetHungry(-GameManager.instance.s_Hungry*0.015f);	//每次降低Max的0.015
+						amount_inHungry-=GameManager.instance.s_Hungry*0.015f;					//需降低的飽足度(Max*0.15)
+						timer_deHungry=0.1f;
+					}else{
+						//重置
+						amount_inHungry = GameManager.instance.s_Hungry * 0.15f;
+						eat_Flag=false;
+					}
+				}
 			}
 		}else if(amount_inHungry==GameManager.instance.s_Hungry*0.15f){
 		timer_waitHungry=2f;
@@ -258,8 +264,7 @@ public class InteractionManger : MonoBehaviour {
 				eat_cd=false;
 				slider_eat.value =0f;
 				eat_DeadBody.SetActive(false);
-				// contact_dead is the collider last entered or exited, so this destroys whatever
-				// the snake touched most recently, not necessarily the carcass.
+				// contact_dead is the carcass last entered or exited.
 				Destroy(contact_dead.gameObject);
 				GameManager.instance.SetExp(150);
 				eat_Flag=true;
@@ -385,15 +390,13 @@ public class InteractionManger : MonoBehaviour {
 	
 	//碰撞效果-離其近
 	void OnTriggerEnter(Collider other) { 
-		// The last contact is recorded for every trigger, whatever its tag.
-		contact_dead = other;
-		if(other.gameObject.tag=="DeadBody"){eat_DeadBody.SetActive(true);}
+		// Only a carcass is recorded as the last contact, so eating never destroys another trigger.
+		if(other.gameObject.tag=="DeadBody"){contact_dead = other; eat_DeadBody.SetActive(true);}
 		if (other.gameObject.tag == "SnakePets") {FindLover.SetActive(true);}
 	}
 	//碰撞效果-離其遠
 	void OnTriggerExit(Collider other) { 
-		contact_dead = other;
-		if(other.gameObject.tag=="DeadBody"){eat_DeadBody.SetActive(false);}
+		if(other.gameObject.tag=="DeadBody"){contact_dead = other; eat_DeadBody.SetActive(false);}
 		if (other.gameObject.tag == "SnakePets") {FindLover.SetActive(false);}
 	}
 	/// <summary>

@@ -118,8 +118,9 @@ public class RabbitEnemy : MonoBehaviour
 		}
 		else if(dis > TrackDis)
 		{
-			//走动
-			SetState(WALK);
+			//走动, once an idle pause has run out its idle_cd
+			if(state != IDLE)
+				SetState(WALK);
 			// letgo is set after the rabbit deals damage; leaving tracking range gives the life
 			// flag back to GameManager.
 			if(letgo)
@@ -178,9 +179,8 @@ public class RabbitEnemy : MonoBehaviour
 			}
 			break;
 		case GETHIT:
-			// GetHit plays "hop" but this checks the time of "idle1", which is not the playing
-			// clip.
-			if(Myself.animation["idle1"].normalizedTime >= 0.9f)
+			// GetHit plays "hop", so this checks that clip's time.
+			if(Myself.animation["hop"].normalizedTime >= 0.9f)
 			{
 				SetState(RUN);
 			}
@@ -208,7 +208,8 @@ public class RabbitEnemy : MonoBehaviour
 			}
 			break;
 		case RUNBACK:
-			targetPosition = new Vector3(transform.position.x-5 , transform.position.y , transform.position.z-5);
+			// Backs away from the player.
+			targetPosition = transform.position + (transform.position - point).normalized * 5;
 			break;
 		}
 		

@@ -133,6 +133,11 @@ public class SnakePet : MonoBehaviour
 			attack_cd = 30;
 			SetState (ATTACKIDLE);
 			}
+			else
+			{
+				// The prey got away: run after it again.
+				SetState (RUN);
+			}
 			break;
 		case 4:
 			if(idletime <= 0)

@@ -79,7 +79,9 @@ public class StagEnemy : MonoBehaviour
 		}
 		else if(d > TrackDis)
 		{
-			SetState (WALK);
+			// An idle pause runs out its idle_cd first.
+			if(state != IDLE)
+				SetState (WALK);
 			// letgo is set after a hit, so this restores the life flag only once the player
 			// escapes past TrackDis.
 			if(letgo)
@@ -161,9 +163,9 @@ public class StagEnemy : MonoBehaviour
 			}
 			break;
 		case RUNBACK:
-			// It retreats toward a fixed world offset of -5 on x and z, whatever side the player
-			// is on. The point is recomputed each frame, so it keeps moving.
-			targetPosition = new Vector3(transform.position.x - 5, transform.position.y, transform.position.z - 5);
+			// It retreats away from the player. The point is recomputed each frame, so it keeps
+			// moving.
+			targetPosition = transform.position + (transform.position - target).normalized * 5;
 			break;
 		}	
 		
