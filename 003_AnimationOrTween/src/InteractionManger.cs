@@ -129,12 +129,8 @@ public class InteractionManger : MonoBehaviour {
 			lockAllBtns=true;
 			
 		} else if (lockAllBtns) {
-			//unLock all btn
-			for (int n=0; n<2; n++) {
-				if(CDs[n].GetComponent<UISprite>().enabled!=true){
-					((BoxCollider)Bite_Btns [n].GetComponent<BoxCollider> ()).enabled = true; 
-				}
-			}
+			//unLock all btn whose cd is over (-1: no skill is skipped)
+			UnLockOthers(-1);
 			lockAllBtns=false;
 		}
 		//快速移動消耗體力
