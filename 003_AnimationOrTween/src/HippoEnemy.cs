@@ -159,7 +159,7 @@ public class HippoEnemy : MonoBehaviour {
 			}
 			break;
 		case RUNBACK:
-			// Moves away from the player and does not turn away from them.
+			// Backs away from the player without turning, so it keeps facing them.
 			targetPosition = transform.position + (transform.position - playerPos).normalized * 5;
 			break;
 		default:
