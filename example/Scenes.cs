@@ -202,9 +202,10 @@ public static class Scenes
 
 	static GameObject Button(string path, string sprite)
 	{
-		Widget<UISprite>(path).spriteName = sprite;
-		UI(path).AddComponent<BoxCollider>();
-		return UI(path);
+		GameObject button = UI(path);
+		button.AddComponent<UISprite>().spriteName = sprite;
+		button.AddComponent<BoxCollider>();
+		return button;
 	}
 
 	static GameObject Row(string path)
