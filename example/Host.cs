@@ -121,10 +121,12 @@ public static class Host
 			AnimationState clip = animation?.Cast<AnimationState>().FirstOrDefault(c => animation.IsPlaying(c.name));
 			if (clip != null)
 				line += " playing " + clip.name;
-			if (o.GetComponent<AnimalStatus>())
-				line += " hp " + o.GetComponent<AnimalStatus>().hp;
-			if (o.GetComponent<Renderer>())
-				line += " queue " + o.GetComponent<Renderer>().sharedMaterial.renderQueue;
+			AnimalStatus status = o.GetComponent<AnimalStatus>();
+			if (status)
+				line += " hp " + status.hp;
+			Renderer renderer = o.GetComponent<Renderer>();
+			if (renderer)
+				line += " queue " + renderer.sharedMaterial.renderQueue;
 			output.WriteLine(line);
 		}
 	}
