@@ -24,7 +24,7 @@ public class ChickenEnemy : MonoBehaviour
     public float AttackMinDis = 5f;
     public float TrackDis = 30f;
     private string action = "walk";
-    private int state = 1;
+    private int state = WALK;
     public int damage = 24;
     public float Speed = 3f;
     public Transform Myself;
@@ -51,8 +51,7 @@ public class ChickenEnemy : MonoBehaviour
         Myself.animation.CrossFade(action, 0.2f);
 
         Vector3 tarPosi = player.position;
-        float dis = 0;
-        dis = Vector3.Distance(tarPosi, transform.position);
+        float dis = Vector3.Distance(tarPosi, transform.position);
         // Attack band is between AttackMinDis and AttackDis (5 to 8 by default); entering it
         // starts a 10-frame wind-up unless already attacking.
         if (dis < AttackDis && dis > AttackMinDis)

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Same state machine as the chicken with numeric states (1 walk, 2 run, 3-5 attacks, 6 hit, 7
-/// idle, 8 attack wait, 9 back off) and crocodile speeds and clips.
+/// Same state machine as the chicken, with crocodile speeds and clips.
 /// </summary>
 public class CrocoEnemy : MonoBehaviour
 {
@@ -32,7 +31,7 @@ public class CrocoEnemy : MonoBehaviour
 
 	private string action = "walk";
 
-	private int state = 1;
+	private int state = WALK;
 
 	public int damage = 24;
 
@@ -71,32 +70,31 @@ public class CrocoEnemy : MonoBehaviour
 	{
 		Myself.animation.CrossFade(action, 0.2f);
 		Vector3 tarPosi = player.position;
-		float num = 0f;
-		num = Vector3.Distance(tarPosi, base.transform.position);
-		if (num < AttackDis && num > AttackMinDis)
+		float dis = Vector3.Distance(tarPosi, transform.position);
+		if (dis < AttackDis && dis > AttackMinDis)
 		{
 			// Keeps the 10-frame wind-up from restarting while waiting or attacking.
-			if (state != 8 && state != 3 && state != 4 && state != 5)
+			if (state != ATTACKIDLE && state != CLAWSATTACK && state != JUMPATTACK && state != BITE)
 			{
 				attack_cd = 10;
-				SetState(8);
+				SetState(ATTACKIDLE);
 			}
 		}
-		else if (num < AttackMinDis)
+		else if (dis < AttackMinDis)
 		{
-			SetState(9);
+			SetState(RUNBACK);
 		}
-		else if (num < TrackDis && num > AttackDis)
+		else if (dis < TrackDis && dis > AttackDis)
 		{
-			SetState(2);
+			SetState(RUN);
 		}
-		else if (num > TrackDis)
+		else if (dis > TrackDis)
 		{
 			// Out of tracking range: wander once an idle pause is over, and release the life flag
 			// once if this crocodile hit the player.
-			if (state != 7)
+			if (state != IDLE)
 			{
-				SetState(1);
+				SetState(WALK);
 			}
 			if (letgo)
 			{
@@ -106,84 +104,84 @@ public class CrocoEnemy : MonoBehaviour
 		}
 		switch (state)
 		{
-		case 1:
+		case WALK:
 			if (timethink <= 0)
 			{
-				if ((bool)GameObject.Find("Spawner/CrocoSpawner"))
+				if (GameObject.Find("Spawner/CrocoSpawner"))
 				{
 					targetPosition = GameObject.Find("Spawner/CrocoSpawner").transform.position + new Vector3(Random.Range(-200, 200), 0f, Random.Range(-200, 200));
 				}
 				else
 				{
-					targetPosition = base.transform.position + new Vector3(Random.Range(-200, 200), 0f, Random.Range(-200, 200));
+					targetPosition = transform.position + new Vector3(Random.Range(-200, 200), 0f, Random.Range(-200, 200));
 				}
 				timethink = Random.Range(100, 500);
 				idle_cd = Random.Range(100, 150);
-				SetState(7);
+				SetState(IDLE);
 			}
 			else
 			{
 				timethink--;
 			}
 			break;
-		case 2:
+		case RUN:
 			targetPosition = tarPosi;
 			break;
-		case 3:
-		case 4:
-		case 5:
+		case CLAWSATTACK:
+		case JUMPATTACK:
+		case BITE:
 			targetPosition = tarPosi;
 			// Damage lands near the end of the bite clip, then a 40-frame wait follows.
-			if (num <= AttackDis && Myself.animation[action].normalizedTime >= 0.9f)
+			if (dis <= AttackDis && Myself.animation[action].normalizedTime >= 0.9f)
 			{
 				rand = Random.Range(3, 6);
-				GameManager.instance.SetLife(Random.Range((int)((float)damage * 0.9f), (int)((float)damage * 1.1f)));
+				GameManager.instance.SetLife(Random.Range((int)(damage * 0.9f), (int)(damage * 1.1f)));
 				GameManager.instance.SetInLifeFlag(false);
 				letgo = true;
-				SetState(8);
+				SetState(ATTACKIDLE);
 				attack_cd = 40;
 			}
 			break;
-		case 6:
+		case GETHIT:
 			if (Myself.animation["getHit"].normalizedTime >= 0.9f)
 			{
-				SetState(2);
+				SetState(RUN);
 			}
 			break;
-		case 8:
+		case ATTACKIDLE:
 			if (attack_cd <= 0)
 			{
-				// Upper bound is exclusive, so this picks state 3, 4 or 5.
-				SetState(Random.Range(3, 6));
+				// Upper bound is exclusive, so this picks one of the three attack states.
+				SetState(Random.Range(CLAWSATTACK, BITE + 1));
 			}
 			else
 			{
 				attack_cd--;
 			}
 			break;
-		case 7:
+		case IDLE:
 			if (idle_cd <= 0)
 			{
-				SetState(1);
+				SetState(WALK);
 			}
 			else
 			{
 				idle_cd--;
 			}
 			break;
-		case 9:
+		case RUNBACK:
 			// Retreats away from the player.
-			targetPosition = base.transform.position + (base.transform.position - tarPosi).normalized * 5f;
+			targetPosition = transform.position + (transform.position - tarPosi).normalized * 5f;
 			break;
 		}
-		targetPosition.y = base.transform.position.y;
-		Quaternion tarR = Quaternion.LookRotation((targetPosition - base.transform.position).normalized);
-		// States 9 and 8 keep the current heading.
-		if (state != 9 && state != 8)
+		targetPosition.y = transform.position.y;
+		Quaternion tarR = Quaternion.LookRotation((targetPosition - transform.position).normalized);
+		// Backing off and waiting to attack keep the current heading.
+		if (state != RUNBACK && state != ATTACKIDLE)
 		{
-			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, tarR, Time.deltaTime * 5f);
+			transform.rotation = Quaternion.Lerp(transform.rotation, tarR, Time.deltaTime * 5f);
 		}
-		base.transform.position = Vector3.MoveTowards(base.transform.position, targetPosition, Time.deltaTime * Speed);
+		transform.position = Vector3.MoveTowards(transform.position, targetPosition, Time.deltaTime * Speed);
 	}
 
 	public void SetState(int state)
@@ -193,40 +191,40 @@ public class CrocoEnemy : MonoBehaviour
 			this.state = state;
 			switch (state)
 			{
-			case 1:
+			case WALK:
 				// Walk 3, run 8 and back off 4 units per second; attacks and idles stand still.
 				Speed = 3f;
 				action = "walk";
 				break;
-			case 2:
+			case RUN:
 				Speed = 8f;
 				action = "run";
 				break;
-			case 3:
+			case CLAWSATTACK:
 				Speed = 0f;
 				action = "biteLow";
 				break;
-			case 4:
+			case JUMPATTACK:
 				Speed = 0f;
 				action = "biteHigh";
 				break;
-			case 5:
+			case BITE:
 				Speed = 0f;
 				action = "biteLow";
 				break;
-			case 6:
+			case GETHIT:
 				Speed = 0f;
 				action = "getHit";
 				break;
-			case 7:
+			case IDLE:
 				Speed = 0f;
 				action = "idleStand";
 				break;
-			case 8:
+			case ATTACKIDLE:
 				Speed = 0f;
 				action = "idleStand";
 				break;
-			case 9:
+			case RUNBACK:
 				Speed = 4f;
 				action = "run";
 				break;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Same state machine as the crocodile, with elephant clips; states 3 and 5 both play the left tusk
-/// attack.
+/// Same state machine as the crocodile, with elephant clips; CLAWSATTACK and BITE both play the left
+/// tusk attack.
 /// </summary>
 public class ElephantEnemy : MonoBehaviour
 {
@@ -32,7 +32,7 @@ public class ElephantEnemy : MonoBehaviour
 
 	private string action = "walk";
 
-	private int state = 1;
+	private int state = WALK;
 
 	public int damage = 24;
 
@@ -71,32 +71,31 @@ public class ElephantEnemy : MonoBehaviour
 	{
 		Myself.animation.CrossFade(action, 0.2f);
 		Vector3 tarPosi = player.position;
-		float num = 0f;
-		num = Vector3.Distance(tarPosi, base.transform.position);
-		if (num < AttackDis && num > AttackMinDis)
+		float dis = Vector3.Distance(tarPosi, transform.position);
+		if (dis < AttackDis && dis > AttackMinDis)
 		{
 			// Starts the 10-frame wind-up only when not already waiting or attacking.
-			if (state != 8 && state != 3 && state != 4 && state != 5)
+			if (state != ATTACKIDLE && state != CLAWSATTACK && state != JUMPATTACK && state != BITE)
 			{
 				attack_cd = 10;
-				SetState(8);
+				SetState(ATTACKIDLE);
 			}
 		}
-		else if (num < AttackMinDis)
+		else if (dis < AttackMinDis)
 		{
-			SetState(9);
+			SetState(RUNBACK);
 		}
-		else if (num < TrackDis && num > AttackDis)
+		else if (dis < TrackDis && dis > AttackDis)
 		{
-			SetState(2);
+			SetState(RUN);
 		}
-		else if (num > TrackDis)
+		else if (dis > TrackDis)
 		{
 			// Leaving tracking range resets to wandering once an idle pause is over, and releases
 			// the life flag once after a hit.
-			if (state != 7)
+			if (state != IDLE)
 			{
-				SetState(1);
+				SetState(WALK);
 			}
 			if (letgo)
 			{
@@ -106,84 +105,84 @@ public class ElephantEnemy : MonoBehaviour
 		}
 		switch (state)
 		{
-		case 1:
+		case WALK:
 			if (timethink <= 0)
 			{
-				if ((bool)GameObject.Find("Spawner/ElephantSpawner"))
+				if (GameObject.Find("Spawner/ElephantSpawner"))
 				{
 					targetPosition = GameObject.Find("Spawner/ElephantSpawner").transform.position + new Vector3(Random.Range(-200, 200), 0f, Random.Range(-200, 200));
 				}
 				else
 				{
-					targetPosition = base.transform.position + new Vector3(Random.Range(-200, 200), 0f, Random.Range(-200, 200));
+					targetPosition = transform.position + new Vector3(Random.Range(-200, 200), 0f, Random.Range(-200, 200));
 				}
 				timethink = Random.Range(100, 500);
 				idle_cd = Random.Range(100, 150);
-				SetState(7);
+				SetState(IDLE);
 			}
 			else
 			{
 				timethink--;
 			}
 			break;
-		case 2:
+		case RUN:
 			targetPosition = tarPosi;
 			break;
-		case 3:
-		case 4:
-		case 5:
+		case CLAWSATTACK:
+		case JUMPATTACK:
+		case BITE:
 			targetPosition = tarPosi;
 			// Damage is dealt once per attack, about 90% to 110% of damage, when the clip is 90%
 			// played.
-			if (num <= AttackDis && Myself.animation[action].normalizedTime >= 0.9f)
+			if (dis <= AttackDis && Myself.animation[action].normalizedTime >= 0.9f)
 			{
 				rand = Random.Range(3, 6);
-				GameManager.instance.SetLife(Random.Range((int)((float)damage * 0.9f), (int)((float)damage * 1.1f)));
+				GameManager.instance.SetLife(Random.Range((int)(damage * 0.9f), (int)(damage * 1.1f)));
 				GameManager.instance.SetInLifeFlag(false);
 				letgo = true;
-				SetState(8);
+				SetState(ATTACKIDLE);
 				attack_cd = 40;
 			}
 			break;
-		case 6:
+		case GETHIT:
 			if (Myself.animation["getHit"].normalizedTime >= 0.9f)
 			{
-				SetState(2);
+				SetState(RUN);
 			}
 			break;
-		case 8:
+		case ATTACKIDLE:
 			if (attack_cd <= 0)
 			{
-				// Exclusive upper bound: picks state 3, 4 or 5.
-				SetState(Random.Range(3, 6));
+				// Exclusive upper bound: picks one of the three attack states.
+				SetState(Random.Range(CLAWSATTACK, BITE + 1));
 			}
 			else
 			{
 				attack_cd--;
 			}
 			break;
-		case 7:
+		case IDLE:
 			if (idle_cd <= 0)
 			{
-				SetState(1);
+				SetState(WALK);
 			}
 			else
 			{
 				idle_cd--;
 			}
 			break;
-		case 9:
+		case RUNBACK:
 			// Backs off away from the player.
-			targetPosition = base.transform.position + (base.transform.position - tarPosi).normalized * 5f;
+			targetPosition = transform.position + (transform.position - tarPosi).normalized * 5f;
 			break;
 		}
-		targetPosition.y = base.transform.position.y;
-		Quaternion tarR = Quaternion.LookRotation((targetPosition - base.transform.position).normalized);
-		if (state != 9 && state != 8)
+		targetPosition.y = transform.position.y;
+		Quaternion tarR = Quaternion.LookRotation((targetPosition - transform.position).normalized);
+		if (state != RUNBACK && state != ATTACKIDLE)
 		{
-			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, tarR, Time.deltaTime * 5f);
+			transform.rotation = Quaternion.Lerp(transform.rotation, tarR, Time.deltaTime * 5f);
 		}
-		base.transform.position = Vector3.MoveTowards(base.transform.position, targetPosition, Time.deltaTime * Speed);
+		transform.position = Vector3.MoveTowards(transform.position, targetPosition, Time.deltaTime * Speed);
 	}
 
 	public void SetState(int state)
@@ -193,40 +192,40 @@ public class ElephantEnemy : MonoBehaviour
 			this.state = state;
 			switch (state)
 			{
-			case 1:
+			case WALK:
 				// Walk 3, amble 8 and back off 4 units per second.
 				Speed = 3f;
 				action = "walk";
 				break;
-			case 2:
+			case RUN:
 				Speed = 8f;
 				action = "amble";
 				break;
-			case 3:
+			case CLAWSATTACK:
 				Speed = 0f;
 				action = "tuskAttackL";
 				break;
-			case 4:
+			case JUMPATTACK:
 				Speed = 0f;
 				action = "tuskAttackR";
 				break;
-			case 5:
+			case BITE:
 				Speed = 0f;
 				action = "tuskAttackL";
 				break;
-			case 6:
+			case GETHIT:
 				Speed = 0f;
 				action = "getHit";
 				break;
-			case 7:
+			case IDLE:
 				Speed = 0f;
 				action = "idleEat";
 				break;
-			case 8:
+			case ATTACKIDLE:
 				Speed = 0f;
 				action = "idleLookAround";
 				break;
-			case 9:
+			case RUNBACK:
 				Speed = 4f;
 				action = "amble";
 				break;

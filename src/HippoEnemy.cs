@@ -49,13 +49,12 @@ public class HippoEnemy : MonoBehaviour {
 		Myself.animation.CrossFade(action, 0.2f);
 		Vector3 playerPos = player.position;
 		
-		float f = 0;
-		f = Vector3.Distance(playerPos,transform.position);
+		float dis = Vector3.Distance(playerPos,transform.position);
 		
 		// Distance bands: under AttackMinDis back off, AttackMinDis to AttackDis attack, AttackDis
 		// to TrackDis chase, beyond TrackDis wander. A distance exactly on a boundary keeps the
 		// current state.
-		if(f < AttackDis && f > AttackMinDis)
+		if(dis < AttackDis && dis > AttackMinDis)
 		{
 			// Keeps an attack cycle already in progress from being reset to a fresh 10-frame wait.
 			if(state!=ATTACKIDLE && state!=CLAWSATTACK && state!=JUMPATTACK && state!=BITE)
@@ -64,16 +63,16 @@ public class HippoEnemy : MonoBehaviour {
 				SetState(ATTACKIDLE);
 			}
 		}
-		else if(f<AttackMinDis)
+		else if(dis<AttackMinDis)
 		{
 			SetState(RUNBACK);
 		}
-		else if(f < TrackDis && f > AttackDis)
+		else if(dis < TrackDis && dis > AttackDis)
 		{
 			SetState(RUN);
 			
 		}
-		else if(f > TrackDis)
+		else if(dis > TrackDis)
 		{
 			// An idle pause runs out its idle_cd first.
 			if(state != IDLE)
@@ -119,7 +118,7 @@ public class HippoEnemy : MonoBehaviour {
 			// Damage lands once, near the end of the bite animation, and only if the player is
 			// still within AttackDis. Random.Range with ints excludes the maximum, so 24 deals 21
 			// to 25.
-			if(f <= AttackDis && Myself.animation[action].normalizedTime >= 0.9f)
+			if(dis <= AttackDis && Myself.animation[action].normalizedTime >= 0.9f)
 			{
 				rand = Random.Range(3,6);
 				GameManager.instance.SetLife(Random.Range((int)(damage*0.9f),(int)(damage*1.1f)));
@@ -142,9 +141,8 @@ public class HippoEnemy : MonoBehaviour {
 		case ATTACKIDLE:
 			if(attack_cd<=0)
 			{
-				// Random.Range(3,6) picks 3, 4 or 5, which are the three attack states, all using
-				// "bite".
-				SetState(Random.Range(3,6));
+				// Picks one of the three attack states, all using "bite".
+				SetState(Random.Range(CLAWSATTACK, BITE + 1));
 			}
 			else
 				attack_cd--;

@@ -92,8 +92,7 @@ public class RabbitEnemy : MonoBehaviour
 		Myself.animation.CrossFade(action,0.2f);
 		Vector3 point = player.position;
 		//距离
-		float dis = 0;
-		dis = Vector3.Distance(point,transform.position);
+		float dis = Vector3.Distance(point,transform.position);
 		//AI逻辑
 		//规划近开始攻击范围
 		if(dis < AttackDis && dis > AttackMinDis)
@@ -188,9 +187,8 @@ public class RabbitEnemy : MonoBehaviour
 		case ATTACKIDLE:
 			if(attack_cd <= 0)
 			{
-				// Random.Range with ints excludes the top value, so this picks 3, 4 or 5: claw,
-				// jump or bite.
-				SetState(Random.Range(3,6));
+				// Random.Range with ints excludes the top value, so this picks claw, jump or bite.
+				SetState(Random.Range(CLAWSATTACK, BITE + 1));
 			}
 			else
 			{

@@ -23,7 +23,7 @@ public class SnakePet : MonoBehaviour
 	public int idletime;
 	public int attack_cd;
 
-	private int state = 1;
+	private int state = WALK;
 	public LayerMask bite_layer;
 	private int damage = 10;
 
@@ -78,10 +78,8 @@ public class SnakePet : MonoBehaviour
 			SetState (WALK);
 		}
 
-		// The case labels are the raw constant values: 1 WALK, 2 RUN, 3 ATTACK, 4 IDLE, 5 FOLLOW,
-		// 6 ATTACKIDLE.
 		switch (state) {
-		case 1:
+		case WALK:
 			if (timethink <= 0){
 				// The integer Random.Range excludes its max, so the wander point lies -20..19 from
 				// the player on x and z.
@@ -96,7 +94,7 @@ public class SnakePet : MonoBehaviour
 				timethink = timethink - 1;
 			}
 			break;
-		case 2:
+		case RUN:
 			if(targetAnimal != null)
 			{
 				targetPosition = targetAnimal.position;          //targetPosition is my destination
@@ -107,7 +105,7 @@ public class SnakePet : MonoBehaviour
 				SetState(ATTACK);
 			}
 			break; 
-		case 3:
+		case ATTACK:
 			if(targetAnimal != null)
 			{
 				targetPosition = targetAnimal.position;          //targetPosition is my destination
@@ -139,7 +137,7 @@ public class SnakePet : MonoBehaviour
 				SetState (RUN);
 			}
 			break;
-		case 4:
+		case IDLE:
 			if(idletime <= 0)
 			{
 				SetState(WALK);
@@ -149,7 +147,7 @@ public class SnakePet : MonoBehaviour
 				idletime = idletime - 1;
 			}
 			break;
-		case 6:
+		case ATTACKIDLE:
 			if(attack_cd <= 0)
 			{
 				SetState (ATTACK);
@@ -159,7 +157,7 @@ public class SnakePet : MonoBehaviour
 				attack_cd--;
 			}
 			break;
-		case 5:
+		case FOLLOW:
 			targetPosition = player.position;
 			break;
 		}

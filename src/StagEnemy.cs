@@ -22,7 +22,7 @@ public class StagEnemy : MonoBehaviour
 	public int attack_cd;
 	public int idle_cd;
 
-	private int state = 1;
+	private int state = WALK;
 
 	public int damage = 24;
 
@@ -53,9 +53,7 @@ public class StagEnemy : MonoBehaviour
 	{
 		Myself.GetComponent<Animation>().CrossFade(action, 0.2f);
 		Vector3 target = player.position;
-		float d = 0.0f;
-		
-		d = Vector3.Distance(target,transform.position);
+		float d = Vector3.Distance(target,transform.position);
 		
 		// Distance bands are 5-8 attack, under 5 back off, 8-30 chase, over 30 wander. A distance
 		// exactly 5, 8 or 30 matches no branch, so the state carries over.
@@ -144,8 +142,8 @@ public class StagEnemy : MonoBehaviour
 		case ATTACKIDLE:
 			if(attack_cd <= 0)
 			{
-				// Range 3..5 picks CLAWSATTACK, JUMPATTACK or BITE.
-				SetState (Random.Range(3,6));
+				// Picks CLAWSATTACK, JUMPATTACK or BITE.
+				SetState (Random.Range(CLAWSATTACK, BITE + 1));
 			}
 			else
 			{
