@@ -67,14 +67,14 @@ public class AnimalStatus : MonoBehaviour
 		PlayerPrefs.SetInt("AniamlsCount", PlayerPrefs.GetInt("AniamlsCount") + 1);
 		// Spawned at the animal's position, then its matching child bones are posed to match so
 		// the corpse keeps the final pose.
-		GameObject gameObject = Object.Instantiate(deadbody[index], base.transform.position, Quaternion.identity) as GameObject;
-		CopyTransformsRecurse(base.transform, gameObject);
-		Object.Destroy(base.gameObject);
+		GameObject corpse = Object.Instantiate(deadbody[index], transform.position, Quaternion.identity) as GameObject;
+		CopyTransformsRecurse(transform, corpse);
+		Object.Destroy(gameObject);
 		GameManager.instance.SetInLifeFlag(true);
 		EnemyLife = GameObject.Find("UI Root/EnemyLife");
 		EnemyLife.SetActive(false);
 		// Experience is keyed on the exact GameObject name; an unmatched name gets none.
-		switch (base.transform.name)
+		switch (transform.name)
 		{
 		case "CrocoEnemy":
 			GameManager.instance.SetExp(300);
@@ -104,10 +104,10 @@ public class AnimalStatus : MonoBehaviour
 		// instantiated.
 		foreach (Transform item in dst.transform)
 		{
-			Transform transform = src.Find(item.name);
-			if ((bool)transform)
+			Transform match = src.Find(item.name);
+			if (match)
 			{
-				CopyTransformsRecurse(transform, item.gameObject);
+				CopyTransformsRecurse(match, item.gameObject);
 			}
 		}
 	}
@@ -147,9 +147,9 @@ public class AnimalStatus : MonoBehaviour
 				// Poison ticks always use corpse index 0 if they kill. A death hides the enemy bar,
 				// and a hidden bar cannot be found, so it is then left alone.
 				EnemyLife = GameObject.Find("UI Root/EnemyLife");
-				if ((bool)EnemyLife)
+				if (EnemyLife)
 				{
-					EnemyLife.GetComponentInChildren<UISlider>().value = (float)hp / (float)base.transform.GetComponent<EnemyStaLife>().life;
+					EnemyLife.GetComponentInChildren<UISlider>().value = (float)hp / GetComponent<EnemyStaLife>().life;
 				}
 			}
 			if (venonDuration <= 0f)

@@ -37,25 +37,25 @@ public class CtrlManager : MonoBehaviour
 	{
 		if (move.joystickName == "Move_Turn_Joystick")
 		{
-			base.animation.CrossFade("idleStandPoseAgressive");
+			animation.CrossFade("idleStandPoseAgressive");
 		}
 	}
 
 	private void On_JoystickMove(MovingJoystick move)
 	{
 		// Movement input is ignored while a bite animation plays, so bites are not cut off.
-		if (move.joystickName == "Move_Turn_Joystick" && !base.animation.IsPlaying("biteFloor") && !base.animation.IsPlaying("biteStandPoseAgressive"))
+		if (move.joystickName == "Move_Turn_Joystick" && !animation.IsPlaying("biteFloor") && !animation.IsPlaying("biteStandPoseAgressive"))
 		{
 			move.joystick.XAxisTransform = Player;
 			move.joystick.YAxisTransform = Player;
 			// Both branches play crawl; a small or large stick tilt looks the same.
 			if (Mathf.Abs(move.joystickAxis.y) > 0f && Mathf.Abs(move.joystickAxis.y) < 0.5f)
 			{
-				base.animation.CrossFade("crawl");
+				animation.CrossFade("crawl");
 			}
 			else if (Mathf.Abs(move.joystickAxis.y) >= 0.5f)
 			{
-				base.animation.CrossFade("crawl");
+				animation.CrossFade("crawl");
 			}
 		}
 	}

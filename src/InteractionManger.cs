@@ -4,7 +4,7 @@ public class InteractionManger : MonoBehaviour {
 	private const int NORMAL = 0;
 	private const int VENOM = 1;
 	private const int DIZZY = 2;
-	private const int HYPOSIS = 3;
+	private const int HYPNOSIS = 3;
 
 	/// <summary>
 	/// Joystick speed is compared for exact equality with these two values, so the joystick must
@@ -20,7 +20,7 @@ public class InteractionManger : MonoBehaviour {
 	private bool flag_normBite_cd;
 	private bool flag_venomBite_cd;
 	private bool flag_dizzyBite_cd;
-	private bool flag_hipoBite_cd;
+	private bool flag_hypnoBite_cd;
 	private Transform[] CDs;
 	private UISprite[] Bite_Btns;
 	private GameObject eat_DeadBody;
@@ -124,7 +124,7 @@ public class InteractionManger : MonoBehaviour {
 		if (GameManager.instance.cur_Stamina <= 0) {
 			//lock all btn
 			for (int n=0; n<2; n++) {
-				((BoxCollider)Bite_Btns [n].GetComponent<BoxCollider> ()).enabled = false; 
+				Bite_Btns [n].GetComponent<BoxCollider> ().enabled = false; 
 			}
 			lockAllBtns=true;
 			
@@ -241,11 +241,11 @@ public class InteractionManger : MonoBehaviour {
 			}
 		//drink - cd
 		if (drink_cd) {
-			UISprite tempUIS = GameObject.Find ("UI Root/Drink/CD").GetComponent<UISprite> ();
-			tempUIS.fillAmount -= 0.005f;
-			if (tempUIS.fillAmount <= 0) {
-				tempUIS.fillAmount = 1;	//圖表歸零
-				tempUIS.enabled = false;	//關閉
+			UISprite drinkCD = GameObject.Find ("UI Root/Drink/CD").GetComponent<UISprite> ();
+			drinkCD.fillAmount -= 0.005f;
+			if (drinkCD.fillAmount <= 0) {
+				drinkCD.fillAmount = 1;	//圖表歸零
+				drinkCD.enabled = false;	//關閉
 				//開啟按鈕
 				drink.GetComponent<BoxCollider>().enabled = true;
 				//計時器
@@ -368,14 +368,14 @@ public class InteractionManger : MonoBehaviour {
 		//clear other cd
 		CDs [activedSkill].GetComponent<UISprite> ().enabled = true;
 		for (int n=0; n<2; n++) {
-			((BoxCollider)Bite_Btns [n].GetComponent<BoxCollider> ()).enabled = false;
+			Bite_Btns [n].GetComponent<BoxCollider> ().enabled = false;
 		}
 	}
 	//[技能冷卻完畢]-解鎖按鈕覆蓋
 	private void UnLockOthers(int activedSkill){
 		for (int n=0; n<2; n++) {
 			if(n!=activedSkill && CDs[n].GetComponent<UISprite>().enabled!=true){
-				((BoxCollider)Bite_Btns [n].GetComponent<BoxCollider> ()).enabled = true;
+				Bite_Btns [n].GetComponent<BoxCollider> ().enabled = true;
 			}
 		}
 	}
@@ -442,10 +442,7 @@ public class InteractionManger : MonoBehaviour {
 	public void SetSnakeDamage(int damage){
 		s_Damage = damage;
 	}
-	/// <summary>
-	/// Despite its name, this overload returns the damage rather than setting it.
-	/// </summary>
-	public int SetSnakeDamage(){
+	public int GetSnakeDamage(){
 		return s_Damage;
 	}
 	public void Find_Lover(){
@@ -461,9 +458,9 @@ public class InteractionManger : MonoBehaviour {
 		this.AddPet ();
 		GameObject.Find ("UI Root/Pets/lover").GetComponent<UISprite> ().spriteName="25";
 		//add unlock_FX
-		GameObject unlock = (GameObject)Instantiate(unlock_FX.gameObject,new Vector3(0,0,0),Quaternion.identity);
+		GameObject unlock = (GameObject)Instantiate(unlock_FX.gameObject,Vector3.zero,Quaternion.identity);
 		unlock.transform.parent=GameObject.Find ("UI Root/Pets/lover").transform;
-		unlock.transform.localPosition =new Vector3(0,0,0);
+		unlock.transform.localPosition =Vector3.zero;
 		//removePet
 		Destroy (GameObject.Find ("PetLover/LoverSign"));
 		//change level
