@@ -131,7 +131,7 @@ public static class Scenes
 		water.tag = "Water";
 		Box(water, 10, false);
 		water.AddComponent<Renderer>().sharedMaterial = new Material();
-		water.AddComponent<lalal>().runOnlyOnce = true;
+		water.AddComponent<SetRenderQueue>().runOnlyOnce = true;
 		GameObject lover = Obj("PetLover", null, Around(270, 15));
 		lover.tag = "SnakePets";
 		Box(lover, 6, true);

@@ -15,10 +15,10 @@ public class Loading : MonoBehaviour{
 	}
 	public void LoadGame (){
 		// Scene index 1 is loaded.
-		StartCoroutine(StartLoading_4(1));
+		StartCoroutine(StartLoading(1));
 	}
 
-	private IEnumerator StartLoading_4(int scene) 
+	private IEnumerator StartLoading(int scene) 
 	{
 		int displayProgress = 0;
 		int toProgress = 0;

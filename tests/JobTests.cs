@@ -388,6 +388,6 @@ public class JobTests : Session
 		Start();
 		GameObject water = GameObject.Find("Water");
 		Assert.Equal(30000, water.GetComponent<Renderer>().sharedMaterial.renderQueue);
-		Assert.False(water.GetComponent<lalal>().enabled);
+		Assert.False(water.GetComponent<SetRenderQueue>().enabled);
 	}
 }

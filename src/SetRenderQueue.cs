@@ -5,7 +5,7 @@ using UnityEngine;
 /// uses that material.
 /// </summary>
 [ExecuteInEditMode]
-public class lalal : MonoBehaviour
+public class SetRenderQueue : MonoBehaviour
 {
 	public int renderQueue = 30000;
 	public bool runOnlyOnce = false;
