@@ -138,12 +138,12 @@ public class AnimalStatus : MonoBehaviour
 		if (venom_flag)
 		{
 			// One poison tick per second for up to venonDuration ticks; with the default 5, five
-			// ticks of twice the player's damage.
+			// ticks of twice the pet damage.
 			if (Time.time > lastTime + 1f && venonDuration > 0f)
 			{
 				lastTime = Time.time;
 				venonDuration -= 1f;
-				ApplyDamage((int)(GameManager.instance.p_Damage * 2f), 0);
+				ApplyDamage(GameManager.instance.p_Damage * 2, 0);
 				// Poison ticks always use corpse index 0 if they kill. A death hides the enemy bar,
 				// and a hidden bar cannot be found, so it is then left alone.
 				EnemyLife = GameObject.Find("UI Root/EnemyLife");

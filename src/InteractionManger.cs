@@ -435,7 +435,7 @@ public class InteractionManger : MonoBehaviour {
 	public void ShowEnemyInfo(RaycastHit info){
 		EnemyLife.SetActive (true);
 		//血條
-		EnemyLife.GetComponentInChildren<UISlider> ().value= (float)info.collider.gameObject.GetComponentInChildren<AnimalStatus> ().hp/(float)info.collider.gameObject.GetComponentInChildren<EnemyStaLife> ().life;
+		EnemyLife.GetComponentInChildren<UISlider> ().value= (float)info.collider.gameObject.GetComponentInChildren<AnimalStatus> ().hp/info.collider.gameObject.GetComponentInChildren<EnemyStaLife> ().life;
 		//名稱
 		EnemyLife.GetComponentInChildren<UILabel> ().text= info.collider.gameObject.GetComponent<AnimalStatus> ().deadbody[0].name;
 	}
